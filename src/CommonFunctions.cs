@@ -1,0 +1,85 @@
+using Android.App;
+using Android.Content;
+using Android.Net;
+using Android.Views;
+
+namespace App2
+{
+    class CommonFunctions
+    {
+        /// <summary>
+        /// Every id is reported as handled because this always returns true, including ids other
+        /// than the rate action.
+        /// </summary>
+        internal static bool OptionsItemSelected(int id,Context context)
+        {
+            if (id == Resource.Id.action_rate)
+            {
+                // The market scheme opens the store app. When no app can handle it, StartActivity
+                // throws and the web store URL is opened instead.
+                try
+                {
+                    context.StartActivity(new Intent("android.intent.action.VIEW", Uri.Parse("market://search?q=pub:Example+Studio")));
+                }
+                catch
+                {
+                    context.StartActivity(new Intent("android.intent.action.VIEW", Uri.Parse("http://play.google.com/store/search?q=pub:Example+Studio")));
+                }
+            }
+            return true;
+        }
+
+
+        /// <summary>
+        /// Drawer entries are matched by their displayed title, so renaming a menu title changes
+        /// which branch runs. The "type" extra is set on the intent passed in, and that same intent
+        /// is returned.
+        /// </summary>
+        internal static Intent NavigationItemSelected(Context context, Intent intent,string id ,Activity activity)
+        {
+          
+            if (id == "Hand Designs")
+            {
+                intent.PutExtra("type", "hand");
+
+            }
+            else if (id == "Foot Designs")
+            {
+                intent.PutExtra("type", "foot");
+
+            }
+            else if (id == "Arm Designs")
+            {
+                intent.PutExtra("type", "arm");
+
+            }
+            else if (id == "Finger Designs")
+            {
+                intent.PutExtra("type", "finger");
+
+            }
+            else if (id == "Leg Designs")
+            {
+                intent.PutExtra("type", "leg");
+
+            }
+            else if (id == "Privacy Policy")
+            {
+                context.StartActivity(new Intent("android.intent.action.VIEW", Uri.Parse("https://policy.example/privacy-policy")));
+
+            }
+            // Exit finishes every activity in this task. Every other title starts the intent
+            // passed in.
+            if (id == "Exit")
+            {
+                activity.FinishAffinity();
+            }
+            else
+            {
+                context.StartActivity(intent);
+            
+            }
+            return intent;
+        }
+    }
+}
