@@ -2,6 +2,8 @@ using Android.App;
 using Android.Content;
 using Android.Net;
 using Android.Views;
+using Android.Widget;
+using Xamarin.Facebook.Ads;
 
 namespace App2
 {
@@ -80,6 +82,18 @@ namespace App2
             
             }
             return intent;
+        }
+
+        /// <summary>
+        /// Adds an Audience Network banner to the layout's banner_container and loads it. The
+        /// screen keeps the returned banner so that it can destroy it.
+        /// </summary>
+        internal static AdView ShowBanner(Activity activity)
+        {
+            AdView adView = new AdView(activity, "YOUR_PLACEMENT_ID", AdSize.BannerHeight50);
+            activity.FindViewById<LinearLayout>(Resource.Id.banner_container).AddView(adView);
+            adView.LoadAd();
+            return adView;
         }
     }
 }

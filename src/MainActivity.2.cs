@@ -94,7 +94,7 @@ namespace App2
             {
                 var intent = new Intent(this, typeof(SecondActivity));
                 // This passes the menu item's displayed title, not its id.
-                CommonFunctions.NavigationItemSelected(this, intent, item.TitleFormatted.ToString(), Activity: this);
+                CommonFunctions.NavigationItemSelected(this, intent, item.TitleFormatted.ToString(), activity: this);
                 DrawerLayout drawer = FindViewById<DrawerLayout>(Resource.Id.drawer_layout);
                 drawer.CloseDrawer(GravityCompat.Start);
                 return true;
@@ -209,7 +209,7 @@ namespace App2
         public bool OnNavigationItemSelected(IMenuItem item)
         {
             var intent = new Intent(this, typeof(App.SecondActivity));
-            CommonFunctions.NavigationItemSelected(this, intent, item.TitleFormatted.ToString(), Activity: this);
+            CommonFunctions.NavigationItemSelected(this, intent, item.TitleFormatted.ToString(), activity: this);
             DrawerLayout drawer = FindViewById<DrawerLayout>(Resource.Id.drawer_layout);
             drawer.CloseDrawer(GravityCompat.Start);
             return true;
