@@ -94,6 +94,7 @@ namespace App2
             navigation.MenuItemClick += (sender, e) =>
             {
                 interval++;
+                CheckInterval(interval);
                 // The index is re-read from the label on every click because the buttons rewrite
                 // it.
                 i = Convert.ToInt32(hfval.Text.Replace("Image#", ""));
