@@ -69,7 +69,7 @@ namespace Xamarin.Facebook.Ads
 
         public void LoadAd()
         {
-            Phone.Current.Later.Add(() => listener.OnAdLoaded(this));
+            Phone.Current.Later.Enqueue(() => listener.OnAdLoaded(this));
         }
 
         public void Show()

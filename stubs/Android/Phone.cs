@@ -21,11 +21,11 @@ namespace Stubs
     public class Phone
     {
         internal static Phone Current;
-        internal static readonly XNamespace Android = "http://schemas.android.com/apk/res/android";
-        static readonly XNamespace App = "http://schemas.android.com/apk/res-auto";
+        static readonly XNamespace AndroidSchema = "http://schemas.android.com/apk/res/android";
+        static readonly XNamespace AppSchema = "http://schemas.android.com/apk/res-auto";
         internal readonly string Storage;
         internal readonly HashSet<string> Granted = new HashSet<string>();
-        internal readonly List<Action> Later = new List<Action>();
+        internal readonly Queue<Action> Later = new Queue<Action>();
         internal InterstitialAd Covering;
         readonly string folder;
         readonly TextWriter output;
@@ -119,11 +119,7 @@ namespace Stubs
         void Step()
         {
             while (Later.Count > 0)
-            {
-                var next = Later[0];
-                Later.RemoveAt(0);
-                next();
-            }
+                Later.Dequeue()();
             var top = stack.LastOrDefault();
             if (top == null)
                 return;
@@ -132,7 +128,7 @@ namespace Stubs
             {
                 string text = (view as TextView)?.Text, image = view is ImageView i && names.ContainsKey(i.Drawable) ? "@" + names[i.Drawable] : null;
                 if (view.Id != 0 || text != null || image != null)
-                    Print(string.Join(" ", new[] { view.Id != 0 ? Name(view.Id) : view.GetType().Name, text == null ? null : "\"" + text + "\"", image }.Where(s => s != null)));
+                    Print(string.Join(" ", new[] { Name(view.Id) ?? view.GetType().Name, text == null ? null : "\"" + text + "\"", image }.Where(s => s != null)));
             }
         }
 
@@ -159,7 +155,7 @@ namespace Stubs
         HashSet<string> Declared()
         {
             var manifest = XElement.Load(Path.Combine(folder, "Properties", "AndroidManifest.xml"));
-            return manifest.Elements("uses-permission").Select(e => (string)e.Attribute(Android + "name")).ToHashSet();
+            return manifest.Elements("uses-permission").Select(e => (string)e.Attribute(AndroidSchema + "name")).ToHashSet();
         }
 
         internal void Start(Intent intent)
@@ -214,11 +210,11 @@ namespace Stubs
             string type = element.Name.LocalName.Split('.').Last();
             var view = (View)Activator.CreateInstance(typeof(View).Assembly.GetTypes().First(t => t.Name == type && typeof(View).IsAssignableFrom(t)));
             view.Context = context;
-            view.Id = Id((string)element.Attribute(Android + "id"));
+            view.Id = Id((string)element.Attribute(AndroidSchema + "id"));
             if (view is TextView textView)
-                textView.Text = (string)element.Attribute(Android + "text");
+                textView.Text = (string)element.Attribute(AndroidSchema + "text");
             if (view is NavigationView navigation)
-                InflateMenu(Id((string)element.Attribute(App + "menu")), navigation.Menu);
+                InflateMenu(Id((string)element.Attribute(AppSchema + "menu")), navigation.Menu);
             foreach (var child in element.Elements())
                 ((ViewGroup)view).AddView(Build(child, context));
             return view;
@@ -227,7 +223,7 @@ namespace Stubs
         internal void InflateMenu(int menu, MenuItems items)
         {
             foreach (var item in XElement.Load(File(menu, ".xml")).Elements("item"))
-                items.Add(new MenuItem((string)item.Attribute(Android + "title"), Id((string)item.Attribute(Android + "id"))));
+                items.Add(new MenuItem((string)item.Attribute(AndroidSchema + "title"), Id((string)item.Attribute(AndroidSchema + "id"))));
         }
 
         internal int[] Array(int id)

@@ -7,7 +7,7 @@ using Xunit;
 namespace App2.Tests
 {
     /// <summary>Drives App2 through the stand-in phone with the typed commands a user gives at the start.</summary>
-    public class JobTests
+    public class JobTests : IDisposable
     {
         const string Ask = "asked: android.permission.WRITE_EXTERNAL_STORAGE";
         readonly string storage = Path.Combine(Path.GetTempPath(), "app2-" + Guid.NewGuid());
@@ -17,6 +17,11 @@ namespace App2.Tests
         public JobTests()
         {
             phone = new Phone(typeof(ThirdActivity).Assembly, storage, output);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(storage, true);
         }
 
         /// <summary>Gives the commands and returns the lines the phone printed since the one before the last.</summary>
