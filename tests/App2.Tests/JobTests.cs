@@ -24,7 +24,7 @@ namespace App2.Tests
             Directory.Delete(storage, true);
         }
 
-        /// <summary>Gives the commands and returns the lines the phone printed since the one before the last.</summary>
+        /// <summary>Gives the commands and returns the lines the phone printed for the last of them.</summary>
         string[] Do(params string[] commands)
         {
             foreach (string command in commands)
