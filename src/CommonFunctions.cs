@@ -70,13 +70,13 @@ namespace App2
                 context.StartActivity(new Intent("android.intent.action.VIEW", Uri.Parse("https://policy.example/privacy-policy")));
 
             }
-            // Exit finishes every activity in this task. Every other title starts the intent
-            // passed in.
+            // Exit finishes every activity in this task. Every other title but the privacy
+            // policy starts the intent passed in.
             if (id == "Exit")
             {
                 activity.FinishAffinity();
             }
-            else
+            else if (id != "Privacy Policy")
             {
                 context.StartActivity(intent);
             

@@ -67,8 +67,8 @@ namespace App2.Tests
         [Fact]
         public void GalleryWithoutATypeShowsFingerImagesAndItsViewerLegImages()
         {
-            string[] shown = Do("tap cardHand", "drawer", "menu Privacy Policy");
-            Assert.Contains("started: android.intent.action.VIEW https://policy.example/privacy-policy", shown);
+            Android.App.Application.Context.StartActivity(new Android.Content.Intent(null, typeof(App.SecondActivity)));
+            string[] shown = Do("drawer");
             Assert.Contains("imageView @drawable/finger1", shown);
             Assert.Contains("tvType", shown);
             Assert.Contains("myImage @drawable/leg2", Do("tap Image#1"));
@@ -140,6 +140,8 @@ namespace App2.Tests
                 Assert.Contains("tvType \"" + type.ToLower() + "\"", Do("drawer", "menu " + type + " Designs"));
                 Do("back");
             }
+            string[] shown = Do("drawer", "menu Privacy Policy");
+            Assert.Equal(new[] { "started: android.intent.action.VIEW https://policy.example/privacy-policy", "screen: ThirdActivity" }, shown.Take(2));
             Do("tap cardHand", "drawer");
             Assert.Contains("tvType \"arm\"", Do("menu Arm Designs"));
             Do("tap Image#0", "drawer");
