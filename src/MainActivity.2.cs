@@ -315,6 +315,14 @@ namespace App2
             // into imgs.
             get { return imgs.Length(); }
         }
+
+        public override void OnDetachedFromRecyclerView(RecyclerView recyclerView)
+        {
+            // The screen drops the adapter when it is destroyed, and the image array goes back
+            // with it.
+            imgs.Recycle();
+            base.OnDetachedFromRecyclerView(recyclerView);
+        }
     }
 
     internal interface IRecyclerViewClickListener

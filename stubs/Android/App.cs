@@ -105,11 +105,16 @@ namespace Android.Content.Res
 
     public class TypedArray
     {
-        readonly int[] items;
+        int[] items;
 
         internal TypedArray(int[] items)
         {
             this.items = items;
+        }
+
+        public void Recycle()
+        {
+            items = null;
         }
 
         public int Length()

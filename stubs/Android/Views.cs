@@ -288,10 +288,15 @@ namespace Android.Support.V7.Widget
             public abstract int ItemCount { get; }
             public abstract ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType);
             public abstract void OnBindViewHolder(ViewHolder holder, int position);
+
+            public virtual void OnDetachedFromRecyclerView(RecyclerView recyclerView)
+            {
+            }
         }
 
         public void SetAdapter(Adapter adapter)
         {
+            this.adapter?.OnDetachedFromRecyclerView(this);
             this.adapter = adapter;
             Fill();
         }
