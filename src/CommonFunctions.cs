@@ -68,15 +68,15 @@ namespace App2
             else if (id == "Privacy Policy")
             {
                 context.StartActivity(new Intent("android.intent.action.VIEW", Uri.Parse("https://policy.example/privacy-policy")));
-
+                return intent;
             }
-            // Exit finishes every activity in this task. Every other title but the privacy
-            // policy starts the intent passed in.
+            // Exit finishes every activity in this task. Every other title starts the intent
+            // passed in.
             if (id == "Exit")
             {
                 activity.FinishAffinity();
             }
-            else if (id != "Privacy Policy")
+            else
             {
                 context.StartActivity(intent);
             
