@@ -36,8 +36,8 @@ namespace App2
                 // The view tree is still reachable after base.OnDestroy, so the grid can be
                 // detached. Dropping the adapter releases its context and image array along with
                 // it.
-                RecyclerView recyclerView2 = FindViewById<RecyclerView>(Resource.Id.recyclerView2);
-                recyclerView2.SetAdapter(null);
+                RecyclerView recyclerView = FindViewById<RecyclerView>(Resource.Id.recyclerView2);
+                recyclerView.SetAdapter(null);
                 System.GC.Collect();
             }
             protected override void OnCreate(Bundle savedInstanceState)
@@ -58,15 +58,15 @@ namespace App2
                 {
                     // This is null when the screen is opened without a "type" extra. The adapter
                     // then falls back to the finger images.
-                    var item = Intent.GetStringExtra("type");
-                    RecyclerView _recyclerView = FindViewById<RecyclerView>(Resource.Id.recyclerView2);
+                    var type = Intent.GetStringExtra("type");
+                    RecyclerView recyclerView = FindViewById<RecyclerView>(Resource.Id.recyclerView2);
                     // The adapter must be set before the layout manager; both happen inside the
                     // try, so any failure here leaves an empty screen with only the toast.
-                    _recyclerView.SetAdapter(new RecyclerAdapter(item, this));
+                    recyclerView.SetAdapter(new RecyclerAdapter(type, this));
                     // The grid has three columns. Positions fill left to right, so position 4 is
                     // the second cell of the second row.
-                    GridLayoutManager mLayoutManager = new GridLayoutManager(this, 3);
-                    _recyclerView.SetLayoutManager(mLayoutManager);
+                    GridLayoutManager layoutManager = new GridLayoutManager(this, 3);
+                    recyclerView.SetLayoutManager(layoutManager);
                 }
                 catch (System.Exception x)
                 {
@@ -126,11 +126,11 @@ namespace App2
 
             NavigationView navigationView = FindViewById<NavigationView>(Resource.Id.nav_view);
             navigationView.SetNavigationItemSelectedListener(this);
-            FindViewById<Android.Support.V7.Widget.CardView>(Resource.Id.cardHand).Click += C_Click;
-            FindViewById<Android.Support.V7.Widget.CardView>(Resource.Id.cardFoot).Click += C_Click;
-            FindViewById<Android.Support.V7.Widget.CardView>(Resource.Id.cardFinger).Click += C_Click;
-            FindViewById<Android.Support.V7.Widget.CardView>(Resource.Id.cardArm).Click += C_Click;
-            FindViewById<Android.Support.V7.Widget.CardView>(Resource.Id.cardLeg).Click += C_Click;
+            FindViewById<Android.Support.V7.Widget.CardView>(Resource.Id.cardHand).Click += Card_Click;
+            FindViewById<Android.Support.V7.Widget.CardView>(Resource.Id.cardFoot).Click += Card_Click;
+            FindViewById<Android.Support.V7.Widget.CardView>(Resource.Id.cardFinger).Click += Card_Click;
+            FindViewById<Android.Support.V7.Widget.CardView>(Resource.Id.cardArm).Click += Card_Click;
+            FindViewById<Android.Support.V7.Widget.CardView>(Resource.Id.cardLeg).Click += Card_Click;
 
             try
             {
@@ -152,33 +152,33 @@ namespace App2
         /// <summary>
         /// This handler is shared by all five cards and tells them apart by view id.
         /// </summary>
-        void C_Click(object sender, EventArgs e)
+        void Card_Click(object sender, EventArgs e)
         {
             Android.Support.V7.Widget.CardView cardView = sender as Android.Support.V7.Widget.CardView;
-            var intent2 = new Intent(Android.App.Application.Context, typeof(App.SecondActivity));
+            var intent = new Intent(Android.App.Application.Context, typeof(App.SecondActivity));
             // These strings must match those tested in RecyclerAdapter. Any other value, or a
             // missing extra, shows the finger images.
             if (cardView.Id == Resource.Id.cardHand)
             {
-                intent2.PutExtra("type", "hand");
+                intent.PutExtra("type", "hand");
             }
             else if (cardView.Id == Resource.Id.cardFoot)
             {
-                intent2.PutExtra("type", "foot");
+                intent.PutExtra("type", "foot");
             }
             else if (cardView.Id == Resource.Id.cardFinger)
             {
-                intent2.PutExtra("type", "finger");
+                intent.PutExtra("type", "finger");
             }
             else if (cardView.Id == Resource.Id.cardArm)
             {
-                intent2.PutExtra("type", "arm");
+                intent.PutExtra("type", "arm");
             }
             else if (cardView.Id == Resource.Id.cardLeg)
             {
-                intent2.PutExtra("type", "leg");
+                intent.PutExtra("type", "leg");
             }
-            StartActivity(intent2);
+            StartActivity(intent);
         }
         protected override void OnDestroy()
         {
@@ -228,12 +228,12 @@ namespace App2
     /// </summary>
     public class RecyclerHolder : ViewHolder
     {
-        public Android.Widget.ImageView image2 { get; private set; }
+        public Android.Widget.ImageView image { get; private set; }
         public TextView text { get; private set; }
         public TextView type { get; private set; }
         public RecyclerHolder(View itemView) : base(itemView)
         {
-            image2 = (Android.Widget.ImageView)itemView.FindViewById(Resource.Id.imageView);
+            image = (Android.Widget.ImageView)itemView.FindViewById(Resource.Id.imageView);
             text = (Android.Widget.TextView)itemView.FindViewById(Resource.Id.tvName);
             type = (TextView)this.ItemView.FindViewById(Resource.Id.tvType);
             itemView.Click += (sender, e) =>
@@ -258,10 +258,10 @@ namespace App2
         string itemstype;
         Context context;
         TypedArray imgs;
-        public RecyclerAdapter(string type,Context context2)
+        public RecyclerAdapter(string type,Context context)
         {
             itemstype = type;
-            context = context2;
+            this.context = context;
             // Categories are matched by exact string. Null or any unknown value lands in the last
             // branch.
             if (type == "hand")
@@ -304,7 +304,7 @@ namespace App2
             // GetResourceId returns -1 when an array entry is not a resource reference.
             Glide.With(context)
                 .Load(imgs.GetResourceId(position, -1))
-                .Into(myHolder.image2);
+                .Into(myHolder.image);
 
 
         }
