@@ -37,42 +37,42 @@ namespace App2
         /// which branch runs. The "type" extra is set on the intent passed in, and that same intent
         /// is returned.
         /// </summary>
-        internal static Intent NavigationItemSelected(Context context, Intent intent,string id ,Activity activity)
+        internal static Intent NavigationItemSelected(Context context, Intent intent,string title ,Activity activity)
         {
           
-            if (id == "Hand Designs")
+            if (title == "Hand Designs")
             {
                 intent.PutExtra("type", "hand");
 
             }
-            else if (id == "Foot Designs")
+            else if (title == "Foot Designs")
             {
                 intent.PutExtra("type", "foot");
 
             }
-            else if (id == "Arm Designs")
+            else if (title == "Arm Designs")
             {
                 intent.PutExtra("type", "arm");
 
             }
-            else if (id == "Finger Designs")
+            else if (title == "Finger Designs")
             {
                 intent.PutExtra("type", "finger");
 
             }
-            else if (id == "Leg Designs")
+            else if (title == "Leg Designs")
             {
                 intent.PutExtra("type", "leg");
 
             }
-            else if (id == "Privacy Policy")
+            else if (title == "Privacy Policy")
             {
                 context.StartActivity(new Intent("android.intent.action.VIEW", Uri.Parse("https://policy.example/privacy-policy")));
                 return intent;
             }
             // Exit finishes every activity in this task. Every other title starts the intent
             // passed in.
-            if (id == "Exit")
+            if (title == "Exit")
             {
                 activity.FinishAffinity();
             }
