@@ -136,7 +136,7 @@ namespace App2
             {
                 // Runtime permission checks exist only from API 23. Below that, the permission is
                 // granted at install and no request is made.
-                if ((int)Android.OS.Build.VERSION.SdkInt >= 23)
+                if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.M)
                 {
                     if (CheckSelfPermission(Manifest.Permission.WriteExternalStorage) != Android.Content.PM.Permission.Granted)
                     {
