@@ -103,8 +103,7 @@ namespace App2
                 {
                     // With 10 images the last index is 9, so Forward does nothing at 9. Back does
                     // nothing at 0. Neither wraps around.
-                    int length = imgs.Length() - 1;
-                    if(i< length)
+                    if (i < imgs.Length() - 1)
                     {
                         hfval.Text = (i + 1).ToString();
                         Glide.With(this).Load(imgs.GetResourceId(i + 1, -1)).Into(myImageView);
