@@ -36,7 +36,7 @@ namespace App2.Tests
         }
 
         [Fact]
-        public void J1_StartShowsTheFiveCardsAndABannerAndAsksForStorage()
+        public void StartShowsTheFiveCardsAndABannerAndAsksForStorage()
         {
             string[] shown = Do();
             Assert.Equal(new[] { "ad: banner YOUR_PLACEMENT_ID", Ask, "screen: ThirdActivity" }, shown.Take(3));
@@ -44,7 +44,7 @@ namespace App2.Tests
         }
 
         [Fact]
-        public void J2_EachCardOpensTheGalleryOfItsCategory()
+        public void EachCardOpensTheGalleryOfItsCategory()
         {
             foreach (string type in new[] { "hand", "foot", "finger", "arm", "leg" })
             {
@@ -56,7 +56,7 @@ namespace App2.Tests
         }
 
         [Fact]
-        public void J3_TheGalleryShowsTheCategoryRowByRowWithABanner()
+        public void TheGalleryShowsTheCategoryRowByRowWithABanner()
         {
             string[] shown = Do("tap cardArm");
             Assert.Equal("ad: banner YOUR_PLACEMENT_ID", shown[0]);
@@ -75,7 +75,7 @@ namespace App2.Tests
         }
 
         [Fact]
-        public void J4_ARowOpensTheViewerOnItsImage()
+        public void ARowOpensTheViewerOnItsImage()
         {
             string[] shown = Do("tap cardFinger", "tap Image#1");
             Assert.Contains("screen: MainActivity", shown);
@@ -84,7 +84,7 @@ namespace App2.Tests
         }
 
         [Fact]
-        public void J5_ForwardAndBackStepThroughTheCategory()
+        public void ForwardAndBackStepThroughTheCategory()
         {
             Do("tap cardFoot", "tap Image#1");
             Assert.Contains("myImage @drawable/foot3", Do("menu Forward"));
@@ -106,7 +106,7 @@ namespace App2.Tests
         }
 
         [Fact]
-        public void J6_SaveWritesTheShownImageToThePictures()
+        public void SaveWritesTheShownImageToThePictures()
         {
             string[] shown = Do("allow", "tap cardHand", "tap Image#2", "menu Save");
             Assert.Equal(new[] { "saved: DCIM/Camera/1.png", "toast: Image is saved successfully." }, shown.Take(2));
@@ -115,7 +115,7 @@ namespace App2.Tests
         }
 
         [Fact]
-        public void J7_ShareOffersTheSavedImageToOtherApps()
+        public void ShareOffersTheSavedImageToOtherApps()
         {
             string[] shown = Do("allow", "tap cardHand", "tap Image#0", "menu Share");
             Assert.Equal("saved: DCIM/Camera/1.png", shown[0]);
@@ -133,7 +133,7 @@ namespace App2.Tests
         }
 
         [Fact]
-        public void J8_TheDrawerOnEveryScreenOpensGalleriesAndExits()
+        public void TheDrawerOnEveryScreenOpensGalleriesAndExits()
         {
             foreach (string type in new[] { "Hand", "Foot", "Arm", "Finger", "Leg" })
             {
@@ -150,13 +150,13 @@ namespace App2.Tests
         }
 
         [Fact]
-        public void J9_RateFallsBackToTheStoresWebPage()
+        public void RateFallsBackToTheStoresWebPage()
         {
             Assert.Equal("started: android.intent.action.VIEW http://play.google.com/store/search?q=pub:Example+Studio", Do("menu Rate")[0]);
         }
 
         [Fact]
-        public void J10_BackClosesAnOpenDrawerFirstThenLeavesTheScreen()
+        public void BackClosesAnOpenDrawerFirstThenLeavesTheScreen()
         {
             Assert.Contains("nav_view", Do("tap cardFoot", "drawer"));
             string[] shown = Do("back");
@@ -168,7 +168,7 @@ namespace App2.Tests
         }
 
         [Fact]
-        public void J11_TheViewerShowsAnInterstitialAtStartAndAfterEveryEighthTap()
+        public void TheViewerShowsAnInterstitialAtStartAndAfterEveryEighthTap()
         {
             Assert.Equal("ad: interstitial YOUR_PLACEMENT_ID", Do("tap cardHand", "tap Image#0")[0]);
             string[] shown = Do("back");
